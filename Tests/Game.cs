@@ -1,0 +1,38 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game through the host, as `dotnet run --project Example` does: a fresh persistent
+/// data folder, and the statics that outlive scenes as a new process has them.
+/// </summary>
+public class Game
+{
+    private readonly StringWriter output = new StringWriter();
+    public readonly StringWriter Log = new StringWriter();
+    public readonly Host Host;
+
+    public Game(string scene = "MainMenu")
+    {
+        GameControllerMainMenu.setNameFlag = false;
+        NetworkManagerDuringQuiz.MultiPlayerActivate = false;
+        GetNameScript.Username = null;
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Engine.Log = Log;
+        Host = new Host(output);
+        Host.Start(scene);
+    }
+
+    /// <summary>Runs the commands and returns what they printed.</summary>
+    public string Run(params string[] commands)
+    {
+        output.GetStringBuilder().Clear();
+        foreach (string command in commands)
+        {
+            Host.Run(command);
+        }
+        return output.ToString();
+    }
+}

@@ -1,0 +1,50 @@
+// Stand-in for the Google Mobile Ads Unity plugin's API types: no ad network; an interstitial loads
+// at once and showing it writes to the log.
+using System;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+    }
+
+    public class AdSize
+    {
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+
+    public class CustomNativeEventArgs : EventArgs
+    {
+    }
+
+    public class InterstitialAd
+    {
+        private readonly string adUnitId;
+        private bool loaded;
+
+        public InterstitialAd(string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            loaded = true;
+        }
+
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
+
+        public void Show()
+        {
+            Debug.Log("Interstitial ad " + adUnitId + " shown");
+        }
+    }
+}
