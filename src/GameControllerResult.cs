@@ -28,7 +28,16 @@ public class GameControllerResult : MonoBehaviour {
         googleAnalytics = GameObject.Find("GAv4").GetComponent<GoogleAnalyticsV4>();
         
         //-----Score Calculation-----
-        score = MultiPlayerGameController.CorrectAnswersCounter / MultiPlayerGameController.WrongAnswersCounter * 100;
+        // The rule MultiPlayerGameController.Update applies: with no wrong answer, correct answers
+        // times 100.
+        if (MultiPlayerGameController.WrongAnswersCounter == 0)
+        {
+            score = MultiPlayerGameController.CorrectAnswersCounter * 100;
+        }
+        else
+        {
+            score = MultiPlayerGameController.CorrectAnswersCounter / MultiPlayerGameController.WrongAnswersCounter * 100;
+        }
         
         CorrectText.text = "Correct: " + MultiPlayerGameController.CorrectAnswersCounter;
 	    IncorrectText.text = "Incorrect: " + MultiPlayerGameController.WrongAnswersCounter;
