@@ -616,12 +616,6 @@ public class MultiPlayerGameController : MonoBehaviour
         }
         
 
-        // C is also bound to Click_OptionC above, and both run on the same frame with the answer
-        // first.
-        if (Input.GetKeyDown(KeyCode.C))
-        {
-            ChangeQuestion();
-        }
         if (Input.GetKeyDown(KeyCode.F))
         {
             DataTable result0 = sqlDB.ExecuteQuery("Select * From quiz");
@@ -640,12 +634,6 @@ public class MultiPlayerGameController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.G))
         {
             GenerateRandomIndexes();
-        }
-        // D is also bound to Click_OptionD above, and both run on the same frame with the answer
-        // first.
-        if (Input.GetKeyDown(KeyCode.D))
-        {
-            DisplayValues();
         }
 
     }//Update function over
