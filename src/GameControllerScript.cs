@@ -207,6 +207,9 @@ public class GameControllerScript : MonoBehaviour {
 
 			//If game Over show players results	
 			if (counter >= QuestionsThreshold ) {
+					// The result screen reads MultiPlayerGameController's counters.
+					MultiPlayerGameController.CorrectAnswersCounter = CorrectAnswersCounter;
+					MultiPlayerGameController.WrongAnswersCounter = WrongAnswersCounter;
 					Application.LoadLevel("Result");
 				
 				}
