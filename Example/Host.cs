@@ -131,9 +131,13 @@ public class Host
         }
     }
 
+    /// <summary>A frame; after a scene load, also the new scene's first frame, as the player shows it.</summary>
     private void Step()
     {
-        Engine.Step();
+        if (Engine.Step())
+        {
+            Engine.Step();
+        }
         if (Engine.QuitRequested)
         {
             Running = false;

@@ -17,6 +17,9 @@ public static class Scenes
     public static void Register()
     {
         Engine.Scenes["MainMenu"] = MainMenu;
+        Engine.Scenes["Level1"] = Level1;
+        Engine.Scenes["Result"] = Result;
+        Engine.Scenes["Quiz"] = Quiz;
         PhotonNetwork.PrefabPool = new PrefabPool();
     }
 
@@ -59,9 +62,86 @@ public static class Scenes
         menu.LoadingPanel.AddComponent<LoadingPanel>().Timer = Label("Timer", menu.LoadingPanel);
     }
 
+    private static void Level1()
+    {
+        Services();
+        GameObject manager = Obj("NetworkManager");
+        manager.AddComponent<PhotonView>().viewID = 1;
+        NetworkManagerDuringQuiz network = manager.AddComponent<NetworkManagerDuringQuiz>();
+        network.audio = manager.AddComponent<AudioSource>();
+        network.PlayerPrefabName = "Canvas";
+        network.OfflineCanvas = Engine.Prefab("QuizCanvas", () => QuizCanvas("QuizCanvas"));
+        ErrorHandlingScript errors = manager.AddComponent<ErrorHandlingScript>();
+        errors.audio = network.audio;
+        network.ConnectionFailedPanel = errors.ConnectionFailedPanel = Obj("ConnectionFailedPanel", null, false);
+        Btn("BackToMainMenuButton", errors.ConnectionFailedPanel, errors.BackToMainMenuClick);
+        GameObject settingUp = Obj("SettingUpGamePlayLoadingPanel");
+        settingUp.AddComponent<SettingUpGamePlayLoadingPanel>();
+        Obj("LoadingImage", settingUp).AddComponent<LoadingRotator>().SettingUpGamePlayLoadingPanel = settingUp;
+    }
+
     private static GameObject QuizCanvas(string name)
     {
-        return null;
+        GameObject root = Obj(name);
+        root.tag = "Canvas";
+        root.AddComponent<PhotonView>();
+        MultiPlayerGameController game = root.AddComponent<MultiPlayerGameController>();
+        game.GameCanvas = root.AddComponent<Canvas>();
+        game.AudioSound = root.AddComponent<AudioSource>();
+        game.TotalQuestions = 27;
+        game.MaximumQuesions = 25;
+        game.AnswerTimer = 11;
+        QuizScreen(root, game);
+        game.Player1ScoreText = Label("Player1Score", root);
+        game.Player2ScoreText = Label("Player2Score", root);
+        game.ScrollingAdjuster = Obj("ScrollBar", game.ActivityScroll).AddComponent<Scrollbar>();
+        return root;
+    }
+
+    private static void Quiz()
+    {
+        GameObject root = Obj("GameController");
+        GameControllerScript game = root.AddComponent<GameControllerScript>();
+        game.AudioSound = root.AddComponent<AudioSource>();
+        QuizScreen(root, game);
+    }
+
+    /// <summary>The texts and buttons that both quiz controllers have, bound to their handlers.</summary>
+    private static void QuizScreen(GameObject root, dynamic game)
+    {
+        game.Correct_Answers = Label("CorrectAnswers", root);
+        game.Wrong_Answers = Label("WrongAnswers", root);
+        game.Remaining_Questions = Label("RemainingQuestions", root);
+        game.Question = Label("Question", root);
+        game.Timer = Label("Timer", root);
+        game.ButtonA = Btn("ButtonA", root, () => { game.Click_OptionA(); });
+        game.ButtonB = Btn("ButtonB", root, () => { game.Click_OptionB(); });
+        game.ButtonC = Btn("ButtonC", root, () => { game.Click_OptionC(); });
+        game.ButtonD = Btn("ButtonD", root, () => { game.Click_OptionD(); });
+        game.OptionA = Label("OptionA", game.ButtonA);
+        game.OptionB = Label("OptionB", game.ButtonB);
+        game.OptionC = Label("OptionC", game.ButtonC);
+        game.OptionD = Label("OptionD", game.ButtonD);
+        Btn("ScrollButton", root, () => { game.ActivateScroll(); });
+        game.ActivityScroll = Obj("ActivityScroll", root, false);
+        Btn("CloseScrollButton", (GameObject)game.ActivityScroll, () => { game.DeactivateScroll(); });
+    }
+
+    private static void Result()
+    {
+        Services();
+        GameObject root = Obj("Result");
+        GameControllerResult result = root.AddComponent<GameControllerResult>();
+        result.audio = root.AddComponent<AudioSource>();
+        result.CorrectText = Label("CorrectText", null);
+        result.IncorrectText = Label("IncorrectText", null);
+        result.ScoreTextPlayer1 = Label("ScoreTextPlayer1", null);
+        result.ScoreTextPlayer2 = Label("ScoreTextPlayer2", null);
+        result.WinOrLostText = Label("WinOrLostText", null);
+        result.TryAgainButton = Btn("TryAgainButton", null, result.TryAgainClick);
+        result.OfflineMainMenuButton = Btn("OfflineMainMenuButton", null, result.OfflineMainMenuClick);
+        result.OnlineMainMenuButton = Btn("OnlineMainMenuButton", null, result.OnlineMainMenuClick);
+        Btn("TryAnotherQuizzesButton", null, result.TryAnotherQuizzesButtonClick);
     }
 
     /// <summary>The analytics and ads objects that the scripts find by name.</summary>

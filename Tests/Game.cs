@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,5 +36,23 @@ public class Game
             Host.Run(command);
         }
         return output.ToString();
+    }
+
+    /// <summary>The name of a button whose option is the right answer, or a wrong one.</summary>
+    public static string Button(bool right, string correct, params Text[] options)
+    {
+        return "Button" + "ABCD"[Array.FindIndex(options, o => (o.text == correct) == right)];
+    }
+
+    public static MultiPlayerGameController Quiz()
+    {
+        return GameObject.FindGameObjectsWithTag("Canvas")[0].GetComponent<MultiPlayerGameController>();
+    }
+
+    /// <summary>Answers the shown question of the Level1 quiz and waits for the next one.</summary>
+    public string Answer(bool right)
+    {
+        MultiPlayerGameController quiz = Quiz();
+        return Run("click " + Button(right, quiz.CorrectAnswer, quiz.OptionA, quiz.OptionB, quiz.OptionC, quiz.OptionD), "wait 1.1");
     }
 }

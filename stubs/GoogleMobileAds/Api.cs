@@ -24,12 +24,10 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        private readonly string adUnitId;
         private bool loaded;
 
         public InterstitialAd(string adUnitId)
         {
-            this.adUnitId = adUnitId;
         }
 
         public void LoadAd(AdRequest request)
@@ -44,7 +42,7 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            Debug.Log("Interstitial ad " + adUnitId + " shown");
+            Debug.Log("Interstitial ad shown");
         }
     }
 }

@@ -161,9 +161,9 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Start, FixedUpdate and Update on each live script, coroutines, OnGUI, then
-        /// destroyed objects go and a requested scene loads.
+        /// destroyed objects go and a requested scene loads; true when one did.
         /// </summary>
-        public static void Step()
+        public static bool Step()
         {
             Frame++;
             List<MonoBehaviour> scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
@@ -198,12 +198,13 @@ namespace UnityEngine
             objects.RemoveAll(o => o.destroyed);
             routines.RemoveAll(r => r.Owner.gameObject.destroyed);
             Input.EndFrame();
-            if (pendingScene != null)
+            string scene = pendingScene;
+            pendingScene = null;
+            if (scene != null)
             {
-                string scene = pendingScene;
-                pendingScene = null;
                 LoadScene(scene);
             }
+            return scene != null;
         }
 
         private static bool Live(MonoBehaviour script)
