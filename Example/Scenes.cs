@@ -12,6 +12,7 @@ public static class Scenes
     private static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>
     {
         { "Canvas", () => QuizCanvas("Canvas") },
+        { "Player", Player },
     };
 
     public static void Register()
@@ -20,6 +21,7 @@ public static class Scenes
         Engine.Scenes["Level1"] = Level1;
         Engine.Scenes["Result"] = Result;
         Engine.Scenes["Quiz"] = Quiz;
+        Engine.Scenes["Lobby2Scene"] = Lobby2Scene;
         PhotonNetwork.PrefabPool = new PrefabPool();
     }
 
@@ -62,6 +64,38 @@ public static class Scenes
         menu.LoadingPanel.AddComponent<LoadingPanel>().Timer = Label("Timer", menu.LoadingPanel);
     }
 
+    private static void Lobby2Scene()
+    {
+        Obj("GAv4").AddComponent<GoogleAnalyticsV4>();
+        GameObject root = Obj("LobbyManager");
+        Lobby2ManagerScript lobby = root.AddComponent<Lobby2ManagerScript>();
+        GetNameScript getName = root.AddComponent<GetNameScript>();
+        getName.NamePanel = Obj("NamePanel");
+        getName.name = Obj("NameField", getName.NamePanel).AddComponent<InputField>();
+        Btn("ConnectButton", getName.NamePanel, getName.ClickConnect);
+        Obj("ConnectingImage").AddComponent<ConnectingImageRotator>();
+        lobby.GameInProgressPanel = Obj("GameInProgressPanel", null, false);
+        lobby.GameInProgressPanel.AddComponent<Text>();
+        Row(1, "Room 1", "0/2", "Open");
+        Row(2, "Room 2", "2/2", "In Progress");
+    }
+
+    private static void Row(int number, string name, string players, string status)
+    {
+        GameObject root = Obj("Room" + number);
+        Row_Room_Container_Script row = root.AddComponent<Row_Room_Container_Script>();
+        row.audio = root.AddComponent<AudioSource>();
+        row.Number = Label("Number" + number, root);
+        row.Name = Label("Name" + number, root);
+        row.Players = Label("Players" + number, root);
+        row.Status = Label("Status" + number, root);
+        Btn("JoinRoom" + number, root, row.JoinRoomClick);
+        row.SetNumber("" + number);
+        row.SetName(name);
+        row.SetPlayers(players);
+        row.SetStatus(status);
+    }
+
     private static void Level1()
     {
         Services();
@@ -95,6 +129,14 @@ public static class Scenes
         game.Player1ScoreText = Label("Player1Score", root);
         game.Player2ScoreText = Label("Player2Score", root);
         game.ScrollingAdjuster = Obj("ScrollBar", game.ActivityScroll).AddComponent<Scrollbar>();
+        return root;
+    }
+
+    private static GameObject Player()
+    {
+        GameObject root = Obj("Player");
+        root.AddComponent<PhotonView>();
+        root.AddComponent<PlayerName>();
         return root;
     }
 
