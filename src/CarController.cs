@@ -109,16 +109,17 @@ public class CarController : MonoBehaviour
        if (Input.GetKeyDown(KeyCode.W))
        {
             // Clears any brake torque first so acceleration is not held back by a brake left on
-            // from the brake button.
+            // from the brake button or the S key.
             BL.brakeTorque = 0;
             BR.brakeTorque = 0;
+            FL.brakeTorque = 0;
+            FR.brakeTorque = 0;
             
             BL.motorTorque = ForwardAccelarationSpeed;
             BR.motorTorque = ForwardAccelarationSpeed;
        }
        
-        // Nothing here releases the front brake, so after S it stays applied until other code
-        // clears it.
+        // The front brake stays applied until W releases it.
         if (Input.GetKeyDown(KeyCode.S))
         {
              FL.brakeTorque = BrakeValue;
