@@ -13,6 +13,7 @@ public static class Scenes
     {
         { "Canvas", () => QuizCanvas("Canvas") },
         { "Player", Player },
+        { "Car", Car },
     };
 
     public static void Register()
@@ -22,6 +23,7 @@ public static class Scenes
         Engine.Scenes["Result"] = Result;
         Engine.Scenes["Quiz"] = Quiz;
         Engine.Scenes["Lobby2Scene"] = Lobby2Scene;
+        Engine.Scenes["Race"] = Race;
         PhotonNetwork.PrefabPool = new PrefabPool();
     }
 
@@ -184,6 +186,72 @@ public static class Scenes
         result.OfflineMainMenuButton = Btn("OfflineMainMenuButton", null, result.OfflineMainMenuClick);
         result.OnlineMainMenuButton = Btn("OnlineMainMenuButton", null, result.OnlineMainMenuClick);
         Btn("TryAnotherQuizzesButton", null, result.TryAnotherQuizzesButtonClick);
+    }
+
+    private static void Race()
+    {
+        GameControllerLevel1 controller = Obj("GameController").AddComponent<GameControllerLevel1>();
+        controller.Win_Panel = Obj("WinPanel", null, false);
+        Btn("WinMainMenuButton", controller.Win_Panel, controller.MainMenuButtonClick);
+        controller.Lost_Panel = Obj("LostPanel", null, false);
+        Btn("LostMainMenuButton", controller.Lost_Panel, controller.MainMenuButtonClick);
+        NetworkManager network = Obj("NetworkManager").AddComponent<NetworkManager>();
+        network.PlayerPrefabName = "Car";
+        network.SpawnPoint1 = SpawnPoint(1, 0);
+        network.SpawnPoint2 = SpawnPoint(2, 10);
+        network.SpawnPoint3 = SpawnPoint(3, 20);
+        network.SpawnPoint4 = SpawnPoint(4, 30);
+        GameObject finishLine = Obj("FinishLine");
+        finishLine.tag = "FinishLine";
+        finishLine.AddComponent<Collider>();
+    }
+
+    private static Transform SpawnPoint(int number, float x)
+    {
+        Transform point = Obj("SpawnPoint" + number).transform;
+        point.position = new Vector3(x, 0, 0);
+        return point;
+    }
+
+    private static GameObject Car()
+    {
+        GameObject root = Obj("Car");
+        root.AddComponent<PhotonView>();
+        root.AddComponent<Rigidbody>();
+        root.AddComponent<NetworkPlayer>();
+        CarController car = root.AddComponent<CarController>();
+        car.enabled = false;
+        car.FL = Obj("FL", root).AddComponent<WheelCollider>();
+        car.FR = Obj("FR", root).AddComponent<WheelCollider>();
+        car.BL = Obj("BL", root).AddComponent<WheelCollider>();
+        car.BR = Obj("BR", root).AddComponent<WheelCollider>();
+        car.Center = Obj("Center", root).transform;
+        car.FrontLeftTire = Obj("FrontLeftTire", root);
+        car.FrontRightTire = Obj("FrontRightTire", root);
+        car.BackLeftTire = Obj("BackLeftTire", root);
+        car.BackRightTire = Obj("BackRightTire", root);
+        car.LeftSteeringSpeed = -30;
+        car.RightSteeringSpeed = 30;
+        car.ForwardAccelarationSpeed = 500;
+        car.BrakeValue = 1000;
+        car.TireRotation = 10;
+        PlayerEnabler enabler = root.AddComponent<PlayerEnabler>();
+        enabler.carController = car;
+        enabler.MainCamera = Obj("MainCamera", root, false);
+        enabler.canvas = Obj("CarCanvas", root, false);
+        Hold("LeftButton", enabler.canvas, car.OnLeftArrowDown, car.OnLeftUp);
+        Hold("RightButton", enabler.canvas, car.OnRightArrowDown, car.OnRightUp);
+        Hold("AcceleratorButton", enabler.canvas, car.OnAccelaratorDown, car.OnAccelaratorUp);
+        Hold("BrakeButton", enabler.canvas, car.OnBrakeDown, car.OnBrakeUp);
+        return root;
+    }
+
+    /// <summary>A HUD button with pointer-down and pointer-up handlers.</summary>
+    private static void Hold(string name, GameObject parent, Action down, Action up)
+    {
+        Button button = Btn(name, parent, () => { }).GetComponent<Button>();
+        button.onPointerDown = down;
+        button.onPointerUp = up;
     }
 
     /// <summary>The analytics and ads objects that the scripts find by name.</summary>
