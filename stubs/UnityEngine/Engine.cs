@@ -80,7 +80,7 @@ namespace UnityEngine
         /// <summary>
         /// Runs a build function with Awake held back, then wakes what it built in creation order.
         /// </summary>
-        public static GameObject Build(Func<GameObject> build, Action<GameObject> place = null)
+        public static GameObject Build(Func<GameObject> build)
         {
             int first = objects.Count;
             GameObject root;
@@ -88,7 +88,6 @@ namespace UnityEngine
             try
             {
                 root = build();
-                place?.Invoke(root);
             }
             finally
             {

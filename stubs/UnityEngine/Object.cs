@@ -18,10 +18,12 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            return Engine.Build(original.builder, copy =>
+            return Engine.Build(() =>
             {
+                GameObject copy = original.builder();
                 copy.transform.position = position;
                 copy.transform.rotation = rotation;
+                return copy;
             });
         }
 
