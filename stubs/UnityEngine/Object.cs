@@ -61,8 +61,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public bool activeSelf => active;
-
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
