@@ -49,10 +49,16 @@ public class Game
         return GameObject.FindGameObjectsWithTag("Canvas")[0].GetComponent<MultiPlayerGameController>();
     }
 
+    /// <summary>The button of the Level1 quiz with the right answer, or a wrong one.</summary>
+    public static string QuizButton(bool right)
+    {
+        MultiPlayerGameController quiz = Quiz();
+        return Button(right, quiz.CorrectAnswer, quiz.OptionA, quiz.OptionB, quiz.OptionC, quiz.OptionD);
+    }
+
     /// <summary>Answers the shown question of the Level1 quiz and waits for the next one.</summary>
     public string Answer(bool right)
     {
-        MultiPlayerGameController quiz = Quiz();
-        return Run("click " + Button(right, quiz.CorrectAnswer, quiz.OptionA, quiz.OptionB, quiz.OptionC, quiz.OptionD), "wait 1.1");
+        return Run("click " + QuizButton(right), "wait 1.1");
     }
 }

@@ -29,15 +29,14 @@ public class SinglePlayerTests
     public void RightAndWrongAnswersAreMarkedCountedAndMoveOn()
     {
         Game game = StartQuiz();
-        MultiPlayerGameController quiz = Game.Quiz();
-        string right = Game.Button(true, quiz.CorrectAnswer, quiz.OptionA, quiz.OptionB, quiz.OptionC, quiz.OptionD);
+        string right = Game.QuizButton(true);
 
         string marked = game.Run("click " + right, "show");
         Assert.Contains(right + " [button, not interactable, green]", marked);
         Assert.Contains("C:1", game.Run("wait 1.1", "show"));
 
-        string wrong = Game.Button(false, quiz.CorrectAnswer, quiz.OptionA, quiz.OptionB, quiz.OptionC, quiz.OptionD);
-        right = Game.Button(true, quiz.CorrectAnswer, quiz.OptionA, quiz.OptionB, quiz.OptionC, quiz.OptionD);
+        string wrong = Game.QuizButton(false);
+        right = Game.QuizButton(true);
         game.Run("key " + wrong.Substring(6));
         string shown = game.Run("show");
         Assert.Contains(wrong + " [button, not interactable, red]", shown);
