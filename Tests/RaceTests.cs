@@ -32,10 +32,11 @@ public class RaceTests
         Game game = Race();
 
         Assert.Contains("FL steer -30 motor 0 brake 0; FR steer -30 motor 0 brake 0; BL steer 0 motor 500 brake 0",
-            game.Run("key W", "press A", "show"));
+            game.Run("press W", "press A", "show"));
         Assert.Contains("FL steer 30", game.Run("release A", "press D", "show"));
         Assert.Contains("FL steer 0 motor 0 brake 1000; FR steer 0 motor 0 brake 1000; BL steer 0 motor 500",
             game.Run("release D", "key S", "show"));
+        Assert.Contains("BL steer 0 motor 0 brake 0; BR steer 0 motor 0", game.Run("release W", "show"));
     }
 
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the car through four wheel colliders, from button callbacks for touch screens and from
-/// keyboard polling in FixedUpdate.
+/// keyboard polling in Update.
 /// </summary>
 public class CarController : MonoBehaviour
 {
@@ -33,11 +33,6 @@ public class CarController : MonoBehaviour
         GetComponent<Rigidbody>().centerOfMass = Center.localPosition;
     }
 
-    void Update()
-    {
-    }
-    
-    
     //-----------Step3: The Code That is Fired When User Clicks On the buttons(used in android)
     //1 : Steering Functions
     public void OnLeftArrowDown()
@@ -103,7 +98,7 @@ public class CarController : MonoBehaviour
     //-------------------------------------------------
     
      
-    void FixedUpdate()
+    void Update()
     {
        //-----Step2: Left Right Forward Backward and Different Car Movement Code of PC Keyboard-----------
        if (Input.GetKeyDown(KeyCode.W))
@@ -119,6 +114,12 @@ public class CarController : MonoBehaviour
             BR.motorTorque = ForwardAccelarationSpeed;
        }
        
+       if (Input.GetKeyUp(KeyCode.W))
+       {
+            BL.motorTorque = 0;
+            BR.motorTorque = 0;
+       }
+       
         // The front brake stays applied until W releases it.
         if (Input.GetKeyDown(KeyCode.S))
         {
@@ -126,8 +127,8 @@ public class CarController : MonoBehaviour
              FR.brakeTorque = BrakeValue;
         }
        
-        // GetKeyDown and GetKeyUp are true for a single rendered frame, so inside FixedUpdate a
-        // press can be missed or seen twice depending on frame timing.
+        // GetKeyDown and GetKeyUp are true for a single rendered frame, so they are read in Update,
+        // not in FixedUpdate, where a press could be missed or seen twice.
         if (Input.GetKeyDown(KeyCode.A))
         {
             FL.steerAngle = LeftSteeringSpeed;
@@ -152,8 +153,10 @@ public class CarController : MonoBehaviour
             FL.steerAngle = 0;
             FR.steerAngle = 0;
         }
-       
-       
+    }
+     
+    void FixedUpdate()
+    {
         //---------Code Related To Car Tires-------------------
                              //---Direction and Movement of Car tires-------
         if (Input.GetKey(KeyCode.RightArrow))
