@@ -30,6 +30,8 @@ public class PlayerEnabler : Photon.MonoBehaviour {
         else
         {
             this.gameObject.name = "NetworkPlayer";
+            position = transform.position;
+            rotation = transform.rotation;
             StartCoroutine("Alive");
         }
 }
