@@ -62,9 +62,8 @@ public class MultiPlayerTests
 
         game.Run("remote Player");
         Assert.NotNull(GameObject.Find("View2001"));
-        Assert.DoesNotContain("Question", game.Run("wait 6.5", "show"));
 
-        string shown = game.Run("wait 0.6", "rpc 1002 ReceivePlayer2Score Bob 150", "show");
+        string shown = game.Run("wait 0.1", "rpc 1002 ReceivePlayer2Score Bob 150", "show");
 
         Assert.Contains("Player1Score: Ann-> 0", shown);
         Assert.Contains("Player2Score: Bob: 150", shown);
@@ -85,7 +84,7 @@ public class MultiPlayerTests
     public void RoundEndsOnTheMultiplayerResultAndGoesBackOffline()
     {
         Game game = Lobby();
-        game.Run("player Bob", "click JoinRoom1", "remote Player", "wait 7.1", "rpc 1002 ReceivePlayer2Score Bob 150");
+        game.Run("player Bob", "click JoinRoom1", "remote Player", "wait 0.1", "rpc 1002 ReceivePlayer2Score Bob 150");
         for (int i = 0; i < 24; i++)
         {
             game.Answer(true);

@@ -60,15 +60,12 @@ public class PlayerName : MonoBehaviour {
             NetworkManagerDuringQuiz.Player2Joined = true;
         }
 	
-        // Once both flags are set, only the first player sends the request. The flags are then
-        // cleared so it is not sent twice.
+        // Once both flags are set, whichever player object started last sends the request. The
+        // flags are then cleared so it is not sent twice.
         if(NetworkManagerDuringQuiz.Player1Joined && NetworkManagerDuringQuiz.Player2Joined)
         {
-            if (gameObject.name == "View1001")
-            {
-                PhotonView photonView = PhotonView.Get(this); 
-                photonView.RPC("InstantiateCanvas", PhotonTargets.MasterClient);
-            }
+            PhotonView photonView = PhotonView.Get(this); 
+            photonView.RPC("InstantiateCanvas", PhotonTargets.MasterClient);
             NetworkManagerDuringQuiz.Player1Joined = false;
             NetworkManagerDuringQuiz.Player2Joined = false; 
          }
