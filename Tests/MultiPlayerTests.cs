@@ -70,6 +70,17 @@ public class MultiPlayerTests
     }
 
     [Fact]
+    public void AnAnswerOfTheOtherPlayerLocksTheKeysUntilTheNextQuestion()
+    {
+        Game game = Lobby();
+        game.Run("player Bob", "click JoinRoom1", "remote Player", "wait 0.1");
+
+        string shown = game.Run("rpc 1002 SelectionDelayMultiPlayer", "key A", "wait 1.1", "show");
+
+        Assert.Contains("CorrectAnswers: C:0\nWrongAnswers: W:0\nRemainingQuestions: Remaining:23", shown);
+    }
+
+    [Fact]
     public void OfTwoCanvasesOneIsRemoved()
     {
         Game game = Lobby();

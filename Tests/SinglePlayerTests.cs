@@ -55,7 +55,7 @@ public class SinglePlayerTests
         string question = Game.Quiz().Question.text;
 
         Assert.Contains("Timer: 6", game.Run("wait 5", "show"));
-        string shown = game.Run("wait 7", "show");
+        string shown = game.Run("wait 6.1", "key A", "wait 1", "show");
 
         Assert.Contains("Remaining:24", shown);
         Assert.Contains("C:0", shown);

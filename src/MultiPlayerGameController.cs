@@ -316,6 +316,7 @@ public class MultiPlayerGameController : MonoBehaviour
             photonView.RPC("ReceivePlayer2Score", PhotonTargets.OthersBuffered, GetNameScript.Username, Player1Score);
         }
 
+        OptionClickFlag = false;
         ButtonA.GetComponent<Button>().interactable = false;
         ButtonB.GetComponent<Button>().interactable = false;
         ButtonC.GetComponent<Button>().interactable = false;
@@ -601,6 +602,7 @@ public class MultiPlayerGameController : MonoBehaviour
         {
             AudioSound.PlayOneShot(WrongSound, 0.2f);
             TimeFLag = false;
+            OptionClickFlag = false;
 
             if (NetworkManagerDuringQuiz.MultiPlayerActivate == true)
             {
