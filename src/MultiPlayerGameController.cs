@@ -604,11 +604,11 @@ public class MultiPlayerGameController : MonoBehaviour
             TimeFLag = false;
             OptionClickFlag = false;
 
-            if (NetworkManagerDuringQuiz.MultiPlayerActivate == true)
+            if (NetworkManagerDuringQuiz.MultiPlayerActivate == true && PhotonNetwork.isMasterClient)
             {
                 PhotonView photonView = PhotonView.Get(this);
-                // This is sent to all clients, so a timeout on one side moves both players to the
-                // next question.
+                // Both clients time out together, so only the master client sends this to all,
+                // and the timeout moves both players to the next question once.
                 photonView.RPC("SelectionDelayMultiPlayer", PhotonTargets.AllBufferedViaServer);
             }
             if (NetworkManagerDuringQuiz.MultiPlayerActivate == false)

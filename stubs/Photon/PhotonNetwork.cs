@@ -17,6 +17,9 @@ public static class PhotonNetwork
 
     public static ConnectionState connectionStateDetailed { get; private set; }
 
+    /// <summary>The local player is the master client.</summary>
+    public static bool isMasterClient => true;
+
     public static PhotonPlayer[] playerList
     {
         get
