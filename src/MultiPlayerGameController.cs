@@ -458,7 +458,7 @@ public class MultiPlayerGameController : MonoBehaviour
         }
 
         //displays an Ad at half of the questions
-        if (counter == QuestionsThreshold / 2f)
+        if (counter == (int)(QuestionsThreshold / 2f))
         {
             DisplayAd();
         }
