@@ -44,8 +44,8 @@ public class GameControllerScript : MonoBehaviour {
 	public int LoadingTime ;
 	public Text Timer;
 	public float SceneStartTime ;
-	private int n ;
-	private int m ;
+	private int elapsedSeconds ;
+	private int lastTickSecond ;
 	public bool TimeFLag ;
 	public AudioSource AudioSound ;
 	public AudioClip CorrectSound ;
@@ -106,8 +106,8 @@ public class GameControllerScript : MonoBehaviour {
 		
 		ChangeQuestion();
 		SceneStartTime = Time.time;	//Store the current time
-		n = 0;
-		m = 0;
+		elapsedSeconds = 0;
+		lastTickSecond = 0;
 		TimeFLag = true ;
 		AudioSound = GetComponent<AudioSource> ();
 
@@ -273,8 +273,8 @@ public class GameControllerScript : MonoBehaviour {
 		
 		// Whole seconds since the scene started, not since the question appeared, so a question's
 		// first tick can come in under a second.
-		n = (int) (Time.time - SceneStartTime);	//Evaluate the difference time after second intervals
-		if (  ( m != n) && LoadingTime > 0 && OptionClickFlag == true ) {
+		elapsedSeconds = (int) (Time.time - SceneStartTime);	//Evaluate the difference time after second intervals
+		if (  ( lastTickSecond != elapsedSeconds) && LoadingTime > 0 && OptionClickFlag == true ) {
 			
 			AudioSound.PlayOneShot (ClockTic , 0.2f);
 
@@ -282,7 +282,7 @@ public class GameControllerScript : MonoBehaviour {
 
 			Timer.text = String.Empty + LoadingTime;
 
-			m = n;
+			lastTickSecond = elapsedSeconds;
 		}
 		
 

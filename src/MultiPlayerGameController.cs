@@ -45,8 +45,8 @@ public class MultiPlayerGameController : MonoBehaviour
     public Text Timer;
     //float to follow time
     public float SceneStartTime;
-    int n;
-    int m;
+    int elapsedSeconds;
+    int lastTickSecond;
     public bool TimeFLag;
 
     public AudioSource AudioSound;
@@ -123,8 +123,8 @@ public class MultiPlayerGameController : MonoBehaviour
 		ChangeQuestion();
 
         SceneStartTime = Time.time;
-        n = 0;
-        m = 0;
+        elapsedSeconds = 0;
+        lastTickSecond = 0;
 
         TimeFLag = true;
         AudioSound = GetComponent<AudioSource>();
@@ -248,8 +248,7 @@ public class MultiPlayerGameController : MonoBehaviour
 
     /// <summary>
     /// This fills 0 to TotalQuestions and then shuffles with Fisher–Yates, so each index appears
-    /// exactly once and no question repeats within a game. The local n hides the field n used by
-    /// the timer.
+    /// exactly once and no question repeats within a game.
     /// </summary>
     public void GenerateRandomIndexes()
     {
@@ -578,9 +577,9 @@ public class MultiPlayerGameController : MonoBehaviour
             Application.LoadLevel("Result");
         }
         //For Tracking the Time 
-        n = (int)(Time.time - SceneStartTime);
+        elapsedSeconds = (int)(Time.time - SceneStartTime);
 
-        if (m != n)
+        if (lastTickSecond != elapsedSeconds)
         {
             if (LoadingTime > 0)
             {
@@ -590,7 +589,7 @@ public class MultiPlayerGameController : MonoBehaviour
                     LoadingTime = LoadingTime - 1;
 
                     Timer.text = "" + LoadingTime;
-                    m = n;
+                    lastTickSecond = elapsedSeconds;
                 }
 
             }//innerloadingtime

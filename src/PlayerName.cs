@@ -38,9 +38,9 @@ public class PlayerName : MonoBehaviour {
         // After 7 seconds with no object tagged "Canvas", the second player asks the master client
         // to create one.
         yield return new WaitForSeconds(7f);
-        GameObject[] a = GameObject.FindGameObjectsWithTag("Canvas");
+        GameObject[] canvases = GameObject.FindGameObjectsWithTag("Canvas");
 
-        if(gameObject.name=="View2001" && a.Length==0)
+        if(gameObject.name=="View2001" && canvases.Length==0)
         {
             PhotonView photonView = PhotonView.Get(this); 
             photonView.RPC("InstantiateCanvas", PhotonTargets.MasterClient);
@@ -75,13 +75,13 @@ public class PlayerName : MonoBehaviour {
 
     void Update ()
     {
-        GameObject[] a = GameObject.FindGameObjectsWithTag("Canvas");
-        Debug.Log("Array Length: " + a.Length);
+        GameObject[] canvases = GameObject.FindGameObjectsWithTag("Canvas");
+        Debug.Log("Array Length: " + canvases.Length);
 
         // Keeps at most one canvas: when two exist, whichever is listed first is destroyed.
-        if (a.Length == 2)
+        if (canvases.Length == 2)
         {
-            Destroy(a[0]);
+            Destroy(canvases[0]);
         }
     }
 

@@ -7,15 +7,15 @@ public class SettingUpGamePlayLoadingPanel : MonoBehaviour {
     public int LoadingTime;
 	public GameObject LoadingText;
     public float SceneStartTime;
-    int n;
-    int m; 
+    int elapsedSeconds;
+    int lastTickSecond; 
     // Use this for initialization
     void Start()
     {
 
         SceneStartTime = Time.time;
-        n = 0;
-        m = 0; 
+        elapsedSeconds = 0;
+        lastTickSecond = 0; 
     }
 
     // Update is called once per frame
@@ -23,11 +23,11 @@ public class SettingUpGamePlayLoadingPanel : MonoBehaviour {
     {
         // LoadingTime drops by one whenever the whole-second count changes. A frame that spans two
         // seconds still drops it only once.
-        n = (int)(Time.time - SceneStartTime);
-        if (m != n)
+        elapsedSeconds = (int)(Time.time - SceneStartTime);
+        if (lastTickSecond != elapsedSeconds)
         {
 			LoadingTime = LoadingTime - 1;
-            m = n;
+            lastTickSecond = elapsedSeconds;
         }
     }
 
